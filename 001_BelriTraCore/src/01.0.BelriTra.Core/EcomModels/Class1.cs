@@ -1,0 +1,6 @@
+namespace BelriTra.Core.ECommerce
+{
+    public class Class1
+    {
+    }
+}

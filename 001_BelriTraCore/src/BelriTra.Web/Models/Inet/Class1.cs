@@ -1,0 +1,7 @@
+namespace BelriTra.Web.Models.Inet
+{
+    public class Class1
+    {
+
+    }
+}

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using System.Web.Mvc;
 
 namespace BelriTra.Core.Account
 {

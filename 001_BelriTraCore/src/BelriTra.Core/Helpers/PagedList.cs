@@ -4,18 +4,6 @@ using System.Linq;
 
 namespace BelriTra.Core.Helpers
 {
-    public interface IPagedList
-    {
-        int PageSize { get; set; }
-        bool IsPreviousPage { get; }
-        bool IsNextPage { get; }
-        int TotalCount { get; set; }
-        int PageIndex { get; set; }
-        int TotalPages { get; }
-        int PreviousPage { get; }
-        int NextPage { get; }
-    }
-
     public class PagedList<T> : List<T>, IPagedList
     {
         #region IPagedList Members

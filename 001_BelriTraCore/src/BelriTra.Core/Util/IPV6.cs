@@ -7,8 +7,13 @@ using System.Text.RegularExpressions;
 
 namespace BelriTra.Core.Util
 {
-    public class IPV6
+    public class IPv6Address
     {
+        public static IPv6Address Get(string address)
+        {
+            return new IPv6Address { Address = address };
+        }
+
         private string _address;
         private string _hexipv6;
         private string _longaddress;
@@ -283,6 +288,8 @@ namespace BelriTra.Core.Util
             }
             str = strBld.ToString().Substring(0, strBld.Length - 1);
             if (str.Substring(0, 2) == "0:") str = str.Substring(1, str.Length - 1);
+            if (str.StartsWith(":") && !str.StartsWith("::")) str = ":" + str;
+            if (str.EndsWith(":") && !str.EndsWith("::")) str = str + ":";
             return str;
         }
         private Dictionary<string, string> GetValidAddressDictionary(string IPv6Address)
@@ -336,7 +343,7 @@ namespace BelriTra.Core.Util
                             dicm["scope"] = "2 = Link-local";
                             break;
                         case "4":
-                            dicm["scope"] = "3 = Admin-local";
+                            dicm["scope"] = "4 = Admin-local";
                             break;
                         case "5":
                             dicm["scope"] = "5 =Site-local";

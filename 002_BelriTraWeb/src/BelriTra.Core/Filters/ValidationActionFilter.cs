@@ -29,7 +29,7 @@ namespace BelriTra.Core.Filters
                     }
                 }
 
-                actionContext.Response = new HttpResponseMessage<JsonValue>(errors, HttpStatusCode.BadRequest);
+                actionContext.Response = new HttpResponseMessage(HttpStatusCode.BadRequest) { Content = new StringContent((string)errors.ToString(), System.Text.Encoding.UTF8, "application/json") };
             }
 
             return;

@@ -28,7 +28,7 @@ namespace BelriTra.Web.Controllers
 
             defaultUserName = ConfigurationManager.AppSettings["DefaultApplicationUserName"];
 
-            string userKey = HttpContext.Current.User.Identity.Name;
+            string userKey = System.Web.HttpContext.Current.User.Identity.Name;
 
             string id = (string)ctx.RouteData.Values["id"];
 

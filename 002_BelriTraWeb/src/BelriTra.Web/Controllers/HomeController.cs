@@ -7,7 +7,6 @@ using BelriTra.Core.Account;
 using BelriTra.Core.Repository;
 using BelriTra.Core.WS;
 using BelriTra.Core.Filters;
-using BelriTra.Core.Tree;
 using BelriTra.Core.Extensions;
 
 using BelriTra.Core.Screen;

@@ -41,6 +41,32 @@ namespace BelriTra.Core.Inet
             return null;
         }
 
+        /// <summary>
+        /// The variables of the text: [{ ... }] when isCurly, else the older [( ... )]
+        /// </summary>
+        public static List<string> KeyParser(this object obj, bool isCurly)
+        {
+            return isCurly ? obj.KeyParser("[{", "}]") : obj.KeyParser("[(", ")]");
+        }
+
+        /// <summary>
+        /// The variable's name: the request field that holds its value
+        /// </summary>
+        public static string GetKeyVariable(this string key)
+        {
+            return key.Substring(2, key.Length - 4).Split(':')[0].Trim();
+        }
+
+        /// <summary>
+        /// The value as the key's format makes it, as KeyDataModel.CalculatedValue without its span
+        /// </summary>
+        public static string KeyEvaluator(this string key, string value)
+        {
+            var keyData = new KeyDataModel { CalculatedUserKeyValue = key.JSONizeKeyVal(), InputValue = value };
+            string calculated = keyData.CalculatedValue;
+            return string.IsNullOrEmpty(calculated) ? value : Regex.Replace(calculated, "^<span[^>]*>|</span>$", string.Empty);
+        }
+
         public static List<KeyValueModel> KeyParserToJSONString(this object obj)
         {
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();

@@ -46,11 +46,11 @@ namespace BelriTra.Web.Areas.Exp.Controllers
             barCodeGenerateHelper.ShowBarCodeText = showText;
             if (thickness == 2)
             {
-                barCodeGenerateHelper.BarCodeWeight = BarCodeWeight.Weight2;
+                barCodeGenerateHelper.BarCodeWeight = BarCodeWeight.Medium;
             }
             else if (thickness == 3)
             {
-                barCodeGenerateHelper.BarCodeWeight = BarCodeWeight.Weight3;
+                barCodeGenerateHelper.BarCodeWeight = BarCodeWeight.Large;
             }
 
             byte[] barCodeBytes = barCodeGenerateHelper.Generate();

@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using BelriTra.Core.Account;
 using BelriTra.Core.Repository;
 using BelriTra.Core.Screen;
-using BelriTra.Core.Tree;
 
 #endregion
 

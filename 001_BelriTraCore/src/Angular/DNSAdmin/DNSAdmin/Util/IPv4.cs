@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace BelriTra.Core.Util
 {
@@ -210,5 +212,81 @@ namespace BelriTra.Core.Util
             }
         }
 
+    }
+
+    public static class IPv4
+    {
+        /// <summary>
+        /// The number of 1 bits of the mask
+        /// </summary>
+        public static int DecIPToBitNo(long mask)
+        {
+            return Convert.ToString(mask, 2).Count(p => p == '1');
+        }
+
+        /// <summary>
+        /// Usable addresses of a network with this many host bits: network and broadcast left out
+        /// </summary>
+        public static int GetNoOfHosts(int hostBits)
+        {
+            return (int)((1L << hostBits) - 2);
+        }
+
+        public static string DecToIP(long ip)
+        {
+            return string.Join(".", new[] { 24, 16, 8, 0 }.Select(p => ((ip >> p) & 255).ToString()));
+        }
+
+        /// <summary>
+        /// The network of the address; the mask is dotted or a bit count
+        /// </summary>
+        public static IPV4SubnetModel GetIPNetwork(string ip, string mask)
+        {
+            int[] address = Octets(ip);
+            int[] maskOctets = Octets(MaskToDotted(mask));
+            return new IPV4SubnetModel
+            {
+                A = address[0], B = address[1], C = address[2], D = address[3],
+                Mask_A = maskOctets[0], Mask_B = maskOctets[1], Mask_C = maskOctets[2], Mask_D = maskOctets[3],
+                Mask_Bit = mask.Contains(".") ? 0 : Convert.ToInt32(mask)
+            };
+        }
+
+        /// <summary>
+        /// The subnets of the subnet mask inside the network of the address and mask, one model each
+        /// </summary>
+        public static List<IPV4SubnetModel> GetIPSubnets(string ip, string mask, string subnetMask)
+        {
+            IPV4SubnetModel network = GetIPNetwork(ip, mask);
+            int[] subnet = Octets(MaskToDotted(subnetMask));
+            var list = new IPV4SubnetListModel
+            {
+                A = network.A, B = network.B, C = network.C, D = network.D,
+                Mask_A = network.Mask_A, Mask_B = network.Mask_B, Mask_C = network.Mask_C, Mask_D = network.Mask_D,
+                Mask_Bit = network.Mask_Bit,
+                Subnet_A = subnet[0], Subnet_B = subnet[1], Subnet_C = subnet[2], Subnet_D = subnet[3],
+                Subnet_Bit = subnetMask.Contains(".") ? 0 : Convert.ToInt32(subnetMask)
+            };
+            long size = 1L << (32 - list.IPV4Subnet_Bits);
+            var subnets = new List<IPV4SubnetModel>();
+            for (int i = 1; i <= list.IPV4Subnet_HostSize; i++)
+            {
+                subnets.Add(GetIPNetwork(DecToIP(network.IPV4Dec_Net + i * size), subnetMask));
+            }
+            return subnets;
+        }
+
+        private static string MaskToDotted(string mask)
+        {
+            if (mask.Contains("."))
+                return mask;
+            int bits = Convert.ToInt32(mask);
+            return bits > 32 ? "0.0.0.0" : DecToIP((0xFFFFFFFFL << (32 - bits)) & 0xFFFFFFFFL);
+        }
+
+        private static int[] Octets(string dotted)
+        {
+            return dotted.Split('.').Select(p => Convert.ToInt32(p)).ToArray();
+        }
     }
 }

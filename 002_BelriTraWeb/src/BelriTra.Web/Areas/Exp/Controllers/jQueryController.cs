@@ -4,7 +4,6 @@ using System.Web.Mvc;
 
 using BelriTra.Core.Account;
 using BelriTra.Core.Repository;
-using BelriTra.Core.Operation;
 using BelriTra.Core.Extensions;
 using BelriTra.Core.Helpers;
 using System.Data.Entity;

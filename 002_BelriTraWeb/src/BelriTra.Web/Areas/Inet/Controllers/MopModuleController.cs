@@ -55,7 +55,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
                 orderBy = "MopModuleId";
             }
 
-            System.Data.Objects.ObjectQuery<MopModule> query  = ((IObjectContextAdapter)db).ObjectContext.CreateObjectSet<MopModule>();
+            System.Data.Entity.Core.Objects.ObjectQuery<MopModule> query  = ((IObjectContextAdapter)db).ObjectContext.CreateObjectSet<MopModule>();
             query  = query .OrderBy("it." + orderBy + (desc? " desc" : ""));
 			
 			var model = query .Skip(start).Take(itemsPerPage);
@@ -116,7 +116,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
         {
             if (ModelState.IsValid)
             {
-                db.Entry(mopmodule).State = System.Data.EntityState.Modified;
+                db.Entry(mopmodule).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
 				var model = new MopModule[] { mopmodule };
                 return PartialView("GridData",model);
@@ -157,7 +157,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
             {
                 
                 
-                db.Entry(mopmodule).State = System.Data.EntityState.Modified;
+                db.Entry(mopmodule).State = System.Data.Entity.EntityState.Modified;
                 mopmodule.DateUpdated = DateTime.Now;
                 if (submit != "Save")
                 {
@@ -203,7 +203,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
 
             var kvs = mopmodule.Template.KeyParserToJSONString();
 
-            List<KeyDataModel> kds = MOPHelper.ConvertKeyValueToKeyData(kvs,true);
+            List<KeyDataModel> kds = StringConfigExtensions.ConvertKeyValueToKeyData(kvs,true);
 
             model = kds;
             ViewBag.MopId = id;
@@ -245,7 +245,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
             var kvs = mopTemplateValue.KeyParserToJSONString();
             
             //move the values from the inputted to the key values
-            List<KeyDataModel> kds = MOPHelper.ConvertKeyValueToKeyData(kvs, false);
+            List<KeyDataModel> kds = StringConfigExtensions.ConvertKeyValueToKeyData(kvs, false);
             
             foreach (var kd in kds)
             {

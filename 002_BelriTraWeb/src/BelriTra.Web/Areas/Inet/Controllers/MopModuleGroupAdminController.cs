@@ -29,7 +29,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
         {
             Response.AppendHeader("X-Total-Row-Count", db.MopModuleGroup.Count().ToString());
             
-            System.Data.Objects.ObjectQuery<MopModuleGroup> set = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)db).ObjectContext.CreateObjectSet<MopModuleGroup>();
+            System.Data.Entity.Core.Objects.ObjectQuery<MopModuleGroup> set = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)db).ObjectContext.CreateObjectSet<MopModuleGroup>();
 
             if (typeof(MopModuleGroup).GetProperty(orderBy ?? "", BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) == null)
             {
@@ -89,7 +89,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
         {
             if (ModelState.IsValid)
             {
-                db.Entry(mopmodulegroup).State = System.Data.EntityState.Modified;
+                db.Entry(mopmodulegroup).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return PartialView("GridData", new MopModuleGroup[] { mopmodulegroup });
             }

@@ -8,7 +8,6 @@ using BelriTra.Core.Account;
 using BelriTra.Core.Repository;
 
 using BelriTra.Core.Screen;
-using BelriTra.Core.Operation;
 using BelriTra.Core.Helpers;
 using BelriTra.Core.Extensions;
 

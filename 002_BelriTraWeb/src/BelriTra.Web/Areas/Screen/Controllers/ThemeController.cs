@@ -6,8 +6,6 @@ using System.IO;
 using BelriTra.Core.Account;
 using BelriTra.Core.Repository;
 using BelriTra.Core.Screen;
-using BelriTra.Core.Communication;
-using BelriTra.Core.Operation;
 using BelriTra.Core.Helpers;
 using BelriTra.Core.Extensions;
 

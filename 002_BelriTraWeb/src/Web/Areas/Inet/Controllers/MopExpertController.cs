@@ -39,7 +39,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
 
 			var param = @"the quick brown [{Very Long Parameter Name}] fox  [{ Very Long Parameter Name:""(+1)""}] [{ Very Long Parameter Name:""(2)""}]  [{ Very Long Parameter Name:""(-2)""}]  jump [{var 2:""12345""}] another [{var3:""ip route {0} 21.1.1.""}]";
 			var x1 = param.KeyParserToJSONString();
-			var model = MOPHelper.ConvertKeyValueToKeyData(x1);
+			var model = StringConfigExtensions.ConvertKeyValueToKeyData(x1);
 			var param1 = new List<KeyDataModel>();
 			return View(model);
 		}
@@ -51,7 +51,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
 // this is a comment 
 ";
 			var x2 = mop.KeyParserToJSONString();
-			var model = MOPHelper.ConvertKeyValueToKeyData(x2, false);
+			var model = StringConfigExtensions.ConvertKeyValueToKeyData(x2, false);
 			foreach (var item in model)
 			{
 				var x = param.SingleOrDefault(p => p.UniqueKey == item.UniqueKey);

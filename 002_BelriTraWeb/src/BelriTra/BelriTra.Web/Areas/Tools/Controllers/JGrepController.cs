@@ -220,7 +220,7 @@ private Dictionary<string,string> SearchLinesInFilePath(string dir, string patte
     List<string> filePaths =
         this.cache.Get<List<string>>(
             dir + pattern,
-            () => { return MediaIO.GetFilesOnDir(dir, pattern, true); });
+            () => { return DataIO.ReadFilesOnDir(dir, pattern, true).Keys.ToList(); });
 
     foreach (string file in filePaths)
     {

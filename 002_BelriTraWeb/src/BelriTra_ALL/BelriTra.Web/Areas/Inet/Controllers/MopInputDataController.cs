@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.Entity.Infrastructure;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Web;
 using System.Web.Mvc;
 using BelriTra.Core.Inet;
@@ -69,7 +69,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
         {
             if (ModelState.IsValid)
             {
-                db.Entry(mopinputdata).State = EntityState.Modified;
+                db.Entry(mopinputdata).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return PartialView("GridData", new[] { mopinputdata });
             }

@@ -1,0 +1,27 @@
+using BelriTra.Core.Account;
+using BelriTra.Core.Screen;
+
+namespace BelriTra.Core.Repository
+{
+    public class UnitOfWorkScreen
+    {
+        private ScreenDb context = new ScreenDb();
+        private GenericScreenRepository<ScreenData> _screenRepository;
+
+        public GenericScreenRepository<ScreenData> screenRepository
+        {
+            get { return _screenRepository ?? (_screenRepository = new GenericScreenRepository<ScreenData>(context)); }
+        }
+    }
+
+    public class UnitOfWorkAccount
+    {
+        private MembershipDb context = new MembershipDb();
+        private GenericAccountRepository<Members> _memberRepository;
+
+        public GenericAccountRepository<Members> MemberRepository
+        {
+            get { return _memberRepository ?? (_memberRepository = new GenericAccountRepository<Members>(context)); }
+        }
+    }
+}

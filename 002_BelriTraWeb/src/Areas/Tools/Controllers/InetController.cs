@@ -26,7 +26,7 @@ namespace BelriTra.Web.Areas.Tools.Controllers
 		public ActionResult IPconverter()
 		{
 			ViewBag.HostIP = Request.UserHostAddress;
-			return View("ipv4");
+			return View("IPv4");
 		}
 
 		public ActionResult pvToolsIndex()

@@ -121,7 +121,7 @@ using System.Text.RegularExpressions;
                         line = line.Replace(primKey, keyColors[primKey]);
                 }
 
-                strOut.AppendLine(line.ToQouteColorizer("color:#3399FF"));
+                strOut.Append(line.ToQouteColorizer("color:#3399FF") + "\r\n");
 
             }
 
@@ -238,7 +238,7 @@ private Dictionary<string,string> SearchLinesInFilePath(string dir, string patte
         //Need to make sure the strings have quotes and such before doing styling
 
         foreach (var pStr in lstData)
-            sbStr.AppendLine(pStr.ToQouteColorizer("color:#0066FF"));
+            sbStr.Append(pStr.ToQouteColorizer("color:#0066FF") + "\r\n");
 
         res[file] =
             sbStr.ToString().ColorizeCommentsWith(new string[] { "//", "!", "##" }, "color:Green")

@@ -5,7 +5,9 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Linq;
 using Xunit;
 
 namespace BelriTra.Tests.Site
@@ -25,6 +27,8 @@ namespace BelriTra.Tests.Site
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
             WebRoot = Path.Combine(Root, "002_BelriTraWeb/src/BelriTra.Web");
+            foreach (string database in Directory.GetFiles(Path.Combine(WebRoot, "App_Data"), "*.sqlite"))
+                File.Delete(database);
 
             int port = FreePort();
             environment = new Dictionary<string, string>
@@ -67,6 +71,28 @@ namespace BelriTra.Tests.Site
         public string Post(string url, Dictionary<string, string> form, HttpStatusCode status = HttpStatusCode.OK)
         {
             return Read(Client.PostAsync(url, new FormUrlEncodedContent(form)).Result, status);
+        }
+
+        /// <summary>
+        /// The fields of the page's forms with the values they would post
+        /// </summary>
+        public static Dictionary<string, string> Fields(string html)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match field in Regex.Matches(html, "<(input|textarea|select)([^>]*)>"))
+            {
+                var attributes = Regex.Matches(field.Groups[2].Value, "(\\w+)=\"([^\"]*)\"").Cast<Match>()
+                    .ToDictionary(p => p.Groups[1].Value, p => WebUtility.HtmlDecode(p.Groups[2].Value));
+                if (!attributes.ContainsKey("name") || attributes.ContainsKey("type") && attributes["type"] == "submit")
+                    continue;
+                string rest = html.Substring(field.Index + field.Length);
+                if (field.Groups[1].Value == "textarea")
+                    attributes["value"] = WebUtility.HtmlDecode(rest.Substring(0, rest.IndexOf("</textarea>")).TrimStart('\r', '\n'));
+                if (field.Groups[1].Value == "select")
+                    attributes["value"] = Regex.Match(rest, "<option selected=\"selected\" value=\"([^\"]*)\"|<option value=\"([^\"]*)\"").Groups.Cast<Group>().Skip(1).First(p => p.Success).Value;
+                fields[attributes["name"]] = attributes.ContainsKey("value") ? attributes["value"] : "";
+            }
+            return fields;
         }
 
         private static string Read(HttpResponseMessage response, HttpStatusCode status)

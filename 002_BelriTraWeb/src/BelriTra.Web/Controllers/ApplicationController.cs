@@ -40,17 +40,17 @@ namespace BelriTra.Web.Controllers
 
                 if (scx.IsValid)
                 {
-                    ViewBag.Action = "/views/home/start.cshtml";
+                    ViewBag.Action = "/Views/Home/Start.cshtml";
                 }
 
                 if (scx.IsMemberNotActivated)
                 {
-                    ViewBag.Action = "/views/home/screennotactivated.cshtml";
+                    ViewBag.Action = "/Views/Home/ScreenNotActivated.cshtml";
                 }
 
                 if (!scx.IsMemberNotActivated && !scx.IsValid)
                 {
-                    ViewBag.Action = "/views/home/screennotregistered.cshtml";
+                    ViewBag.Action = "/Views/Home/ScreenNotRegistered.cshtml";
 
                     return;
                 }
@@ -61,7 +61,7 @@ namespace BelriTra.Web.Controllers
 
                 ViewBag.Id = defaultUserName;
 
-                ViewBag.Action = "/views/home/index.cshtml";
+                ViewBag.Action = "/Views/Home/Index.cshtml";
             }
         }
     }

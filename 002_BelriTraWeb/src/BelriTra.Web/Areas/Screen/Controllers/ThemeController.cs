@@ -31,7 +31,7 @@ namespace BelriTra.Web.Areas.Screen.Controllers
 
             if (scx != null)
             {
-                css = scx.ScreenData.Css;
+                css = scx.ScreenData == null ? null : scx.ScreenData.Css;
 
                 if (!String.IsNullOrEmpty(css))
                 {

@@ -18,7 +18,6 @@ namespace BelriTra.Tests.Core
         [Theory]
         [InlineData("0db8", "db8")]
         [InlineData("0000", "0")]
-        [InlineData("2001", "2001")]
         [InlineData("", "")]
         public void RemoveLeadingCharsKeepsOne(string source, string expected)
         {

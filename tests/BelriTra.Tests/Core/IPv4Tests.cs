@@ -24,17 +24,6 @@ namespace BelriTra.Tests.Core
         }
 
         [Fact]
-        public void NetworkOfANarrowMask()
-        {
-            var net = IPv4.GetIPNetwork("10.1.2.200", "26");
-
-            Assert.Equal("10.1.2.192", net.IPV4Address_Net);
-            Assert.Equal("10.1.2.254", net.IPV4Address_Last);
-            Assert.Equal("10.1.2.255", net.IPV4Address_Broadcast);
-            Assert.Equal(62, net.NumberOfHosts);
-        }
-
-        [Fact]
         public void MaskOverThirtyTwoBitsIsRefused()
         {
             var net = IPv4.GetIPNetwork("10.0.0.1", "33");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace BelriTra.Tests.Site
@@ -28,8 +27,7 @@ namespace BelriTra.Tests.Site
             site.Post("/Inet/MopExpert", new Dictionary<string, string> { { "Param[0].Key", "VAR1" }, { "Param[0].Value", "x" } });
 
             string form = site.Get("/Inet/MopExpert/CreateMOP");
-            var fields = Regex.Matches(form, "name=\"([^\"]+)\" value=\"([^\"]*)\"").Cast<Match>()
-                .GroupBy(p => p.Groups[1].Value).ToDictionary(p => p.Key, p => WebUtility.HtmlDecode(p.First().Groups[2].Value));
+            var fields = SiteFixture.Fields(form);
             Assert.Equal(3, fields.Keys.Count(p => p.EndsWith(".CalculatedUserKeyValue")));
             string longName = fields.First(p => p.Value == "{\"Very Long Parameter Name\":\"\"}").Key.Replace("CalculatedUserKeyValue", "InputValue");
             fields[longName] = "10";

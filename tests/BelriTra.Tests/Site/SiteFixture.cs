@@ -106,6 +106,7 @@ namespace BelriTra.Tests.Site
         {
             Start("stop").WaitForExit();
             site.WaitForExit(10000);
+            Directory.Delete(environment["RUN_DIR"], true);
             Client.Dispose();
         }
 

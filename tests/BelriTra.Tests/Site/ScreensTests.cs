@@ -21,12 +21,6 @@ namespace BelriTra.Tests.Site
             this.site = site;
         }
 
-        private string Log(string kind, string prefix)
-        {
-            string file = Path.Combine(site.WebRoot, string.Format("App_Data/DataStore/Logging/{0}/{1}/{2}_{3:yyyyMMdd}.txt", DateTime.Now.Year, kind, prefix, DateTime.Now));
-            return File.Exists(file) ? File.ReadAllText(file) : string.Empty;
-        }
-
         private void Insert(string database, string sql, params object[] values)
         {
             using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.WebRoot, "App_Data", database)))
@@ -55,7 +49,7 @@ namespace BelriTra.Tests.Site
             Assert.Contains("<h2>Home: application</h2>", home);
             Assert.Contains("<dt>Screen</dt><dd>application</dd>", home);
             Assert.Contains("<dt>Valid</dt><dd>False</dd>", home);
-            Assert.Contains("\"Controller\":\"Home\",\"Action\":\"Index\"", Log("Access", "log"));
+            Assert.Contains("\"Controller\":\"Home\",\"Action\":\"Index\"", site.Log("Access", "log"));
         }
 
         [Fact]
@@ -124,7 +118,7 @@ namespace BelriTra.Tests.Site
 
             Assert.Contains(pages, p => p.Length == 0);
             Assert.Contains(pages, p => p.Contains("<h2>About</h2>"));
-            Assert.Contains("\"Controller\":\"Home\",\"Action\":\"About\"", Log("Dos", "dos"));
+            Assert.Contains("\"Controller\":\"Home\",\"Action\":\"About\"", site.Log("Dos", "dos"));
             Assert.Contains("<h2>About</h2>", site.Get("/Home/About"));
         }
     }

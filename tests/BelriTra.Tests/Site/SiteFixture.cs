@@ -74,6 +74,15 @@ namespace BelriTra.Tests.Site
         }
 
         /// <summary>
+        /// Today's log of the kind (Access, Dos, Error) that the site wrote; empty when there is none
+        /// </summary>
+        public string Log(string kind, string prefix)
+        {
+            string file = Path.Combine(WebRoot, string.Format("App_Data/DataStore/Logging/{0}/{1}/{2}_{3:yyyyMMdd}.txt", DateTime.Now.Year, kind, prefix, DateTime.Now));
+            return File.Exists(file) ? File.ReadAllText(file) : string.Empty;
+        }
+
+        /// <summary>
         /// The fields of the page's forms with the values they would post
         /// </summary>
         public static Dictionary<string, string> Fields(string html)

@@ -45,8 +45,7 @@ namespace BelriTra.Tests.Site
                 HttpStatusCode.InternalServerError);
 
             Assert.Contains("<h2>Error</h2>", page);
-            string log = Path.Combine(site.WebRoot, string.Format("App_Data/DataStore/Logging/{0}/Error/err_{1:yyyyMMdd}.txt", DateTime.Now.Year, DateTime.Now));
-            Assert.Contains("\"Action\":\"pvGetIPDetails\"", File.ReadAllText(log));
+            Assert.Contains("\"Action\":\"pvGetIPDetails\"", site.Log("Error", "err"));
         }
 
         [Fact]

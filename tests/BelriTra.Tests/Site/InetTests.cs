@@ -69,6 +69,8 @@ namespace BelriTra.Tests.Site
             fields["Notes"] = "edited notes";
             Assert.Contains("<td>edited notes</td>", site.Post("/Inet/MopModule/Edit", fields));
             Assert.Contains("<td>edited notes</td>", site.Get("/Inet/MopModule/RowData/" + a));
+            fields["Title"] = new string('t', 257);
+            Assert.Contains("The field Title must be a string with a maximum length of 256.", site.Post("/Inet/MopModule/Edit", fields));
 
             site.Post("/Inet/MopModule/Delete/" + z, new Dictionary<string, string>());
             Assert.DoesNotContain(z, site.Get("/Inet/MopModule/GridData"));
@@ -150,13 +152,17 @@ namespace BelriTra.Tests.Site
             string name = "Routing " + Guid.NewGuid().ToString("N");
             Assert.DoesNotContain("name=\"MopModuleGroupId\"", site.Get("/Inet/MopModuleGroupAdmin/Create"));
 
-            string id = Id(site.Post("/Inet/MopModuleGroupAdmin/Create", new Dictionary<string, string> { { "Name", name }, { "Details", "d" }, { "MopModuleCategoryId", category } }), name);
-            var fields = SiteFixture.Fields(site.Get("/Inet/MopModuleGroupAdmin/Edit/" + id));
+            string refused = site.Post("/Inet/MopModuleGroupAdmin/Create", new Dictionary<string, string> { { "Name", name }, { "Details", "d" }, { "MopModuleCategoryId", "" } });
+            Assert.Contains("The MopModuleCategoryId field is required.", refused);
+            Assert.Contains("action=\"/Inet/MopModuleGroupAdmin/Create\"", refused);
+            var fields = SiteFixture.Fields(refused);
+            fields["MopModuleCategoryId"] = category;
+            string id = Id(site.Post("/Inet/MopModuleGroupAdmin/Create", fields), name);
+            fields = SiteFixture.Fields(site.Get("/Inet/MopModuleGroupAdmin/Edit/" + id));
             fields["Details"] = "changed";
             site.Post("/Inet/MopModuleGroupAdmin/Edit", fields);
 
             Assert.Contains("<td>changed</td>", site.Get("/Inet/MopModuleGroupAdmin/RowData/" + id));
-            Assert.Contains("The MopModuleCategoryId field is required.", site.Post("/Inet/MopModuleGroupAdmin/Create", new Dictionary<string, string> { { "Name", "x" }, { "MopModuleCategoryId", "" } }));
             site.Post("/Inet/MopModuleGroupAdmin/Delete/" + id, new Dictionary<string, string>());
             Assert.DoesNotContain(name, site.Get("/Inet/MopModuleGroupAdmin"));
         }
@@ -166,11 +172,15 @@ namespace BelriTra.Tests.Site
         {
             string title = "input " + Guid.NewGuid().ToString("N");
             site.Get("/Inet/MopInputData/Create");
-            string id = Id(site.Post("/Inet/MopInputData/Create", new Dictionary<string, string>
+            string refused = site.Post("/Inet/MopInputData/Create", new Dictionary<string, string>
             {
-                { "Title", title }, { "MopModuleId", DemoId() }, { "UserId", Guid.Empty.ToString() }, { "DateCreated", "12/10/2026 10:00:00" }, { "Data", "[]" }
-            }), title);
-            var fields = SiteFixture.Fields(site.Get("/Inet/MopInputData/Edit/" + id));
+                { "Title", title }, { "MopModuleId", "not-a-guid" }, { "UserId", Guid.Empty.ToString() }, { "DateCreated", "12/10/2026 10:00:00" }, { "Data", "[]" }
+            });
+            Assert.Contains("action=\"/Inet/MopInputData/Create\"", refused);
+            var fields = SiteFixture.Fields(refused);
+            fields["MopModuleId"] = DemoId();
+            string id = Id(site.Post("/Inet/MopInputData/Create", fields), title);
+            fields = SiteFixture.Fields(site.Get("/Inet/MopInputData/Edit/" + id));
             fields["Title"] = title + " changed";
             site.Post("/Inet/MopInputData/Edit", fields);
 

@@ -121,6 +121,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
 				var model = new MopModule[] { mopmodule };
                 return PartialView("GridData",model);
             }
+            ViewBag.MopModuleGroupId = new SelectList(db.MopModuleGroup, "MopModuleGroupId", "Name", mopmodule.MopModuleGroupId);
             return PartialView(mopmodule);
         }
 

@@ -80,14 +80,14 @@ namespace BelriTra.Tests.Site
         [Fact]
         public void FullEditSavesTheTemplateAndItsVariables()
         {
-            string title = "Full " + Guid.NewGuid().ToString("N");
+            string title = "Full TCP/IP " + Guid.NewGuid().ToString("N");
             string id = CreateModule(title, "old");
             var fields = SiteFixture.Fields(site.Get("/Inet/MopModule/FullEdit/" + id));
             fields["Template"] = "router [{Router Id}] area [{Area:\"(+1)\"}]";
             fields["submit"] = "Save";
             site.Post("/Inet/MopModule/FullEdit", fields);
 
-            string file = Path.Combine(site.WebRoot, "App_Data/DataStore/Templates/" + title + ".txt");
+            string file = Path.Combine(site.WebRoot, "App_Data/DataStore/Templates/" + title.Replace('/', '_') + ".txt");
             Assert.Equal("router [{Router Id}] area [{Area:\"(+1)\"}]", File.ReadAllText(file));
             Assert.Equal("", SiteFixture.Fields(site.Get("/Inet/MopModule/FullEdit/" + id))["Attributes"]);
 

@@ -92,6 +92,21 @@ namespace BelriTra.Tests.Site
             string words = site.Get("/Tools/JGrep/GetWordInFile?partial=partial&keys=shutdown&path=" + WebUtility.UrlEncode(path));
             Assert.Contains("<h2>Templates/Demo1.txt</h2><pre><code> no <span style='background-color:Yellow;font-weight:bold'>shutdown</span><br /></code></pre>", words);
             Assert.DoesNotContain("<html>", words);
+
+            string markup = Path.Combine(site.WebRoot, "App_Data/DataStore/Templates/Markup.txt");
+            File.WriteAllText(markup, "vlan <vlan-id> name \"users\"\n");
+            form = new Dictionary<string, string> { { "kw", "vlan" }, { "pattern", "Markup.txt" }, { "folder", "App_Data\\DataStore\\Templates" } };
+            Assert.Contains("</span>-id&gt; name <span style=\"color:#0066FF\" >\"users\"</span>", site.Post("/Tools/JGrep", form));
+            Assert.Contains("&lt;<span style=\"background-color:Yellow; font-weight:bold\">vlan</span>-id&gt;", site.Get("/Tools/JGrep/DisplayFile?keys=vlan&path=" + WebUtility.UrlEncode(markup)));
+            Assert.Contains("&lt;<span style='background-color:Yellow;font-weight:bold'>vlan</span>-id&gt;", site.Get("/Tools/JGrep/GetWordInFile?keys=vlan&path=" + WebUtility.UrlEncode(markup)));
+            File.Delete(markup);
+
+            string outside = WebUtility.UrlEncode(Path.Combine(site.Root, "README.md"));
+            form["folder"] = "..";
+            foreach (string page in new[] { site.Post("/Tools/JGrep", form, HttpStatusCode.InternalServerError),
+                site.Get("/Tools/JGrep/DisplayFile?keys=Mono&path=" + outside, HttpStatusCode.InternalServerError),
+                site.Get("/Tools/JGrep/GetWordInFile?keys=Mono&path=" + outside, HttpStatusCode.InternalServerError) })
+                Assert.Contains("is outside the web root", page);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace BelriTra.Web.Areas.Exp.Controllers
 
             string est = "Eastern Standard Time";
             TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(est);
-            DateTime nowInET = DateTime.UtcNow + timeZoneInfo.BaseUtcOffset;
+            DateTime nowInET = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, timeZoneInfo);
             sb.Append("offset= " + timeZoneInfo.BaseUtcOffset.ToString());
             sb.Append("<br />local time = " + nowInET.ToString());
             return sb.ToString();

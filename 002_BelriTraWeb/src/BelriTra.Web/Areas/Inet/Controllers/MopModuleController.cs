@@ -178,7 +178,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
                     mopmodule.Attributes = kvs.ToJsonString();
                 }
                 db.SaveChanges();
-                System.IO.File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + @"App_Data\DataStore\Templates\" + mopmodule.Title + ".txt" , mopmodule.Template);
+                System.IO.File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + @"App_Data\DataStore\Templates\" + mopmodule.Title.Replace('\\', '_').Replace('/', '_') + ".txt" , mopmodule.Template);
                 return RedirectToAction("Index");
             }
             ViewBag.MopModuleGroupId = new SelectList(db.MopModuleGroup, "MopModuleGroupId", "Name", mopmodule.MopModuleGroupId);            return View(mopmodule);

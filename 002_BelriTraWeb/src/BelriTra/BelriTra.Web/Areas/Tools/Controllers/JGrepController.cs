@@ -37,6 +37,7 @@ using System.Text.RegularExpressions;
         {
             ViewBag.Folder = folder;
             folder = rootPath + folder;
+            InRoot(folder);
             kw = Regex.Replace(kw, @"\s+", " ").ToLower();
             ViewBag.Kw = kw;
             Dictionary<string, string> results = SearchLinesInFilePath(folder,pattern,kw) ;
@@ -58,18 +59,18 @@ using System.Text.RegularExpressions;
 
             ViewBag.Keys = keys;
 
-            string[] theLines = System.IO.File.ReadAllLines(path);
+            string[] theLines = System.IO.File.ReadAllLines(InRoot(path));
 
             StringBuilder strOut = new StringBuilder();
             foreach (string s in theLines)
             {
                 if (s.Contains(keys.Trim()))
                 {
-                    strOut.Append(s.Replace(keys.Trim(), "<span style='background-color:Yellow;font-weight:bold'>" + keys.Trim() + "</span>") + "\n");
+                    strOut.Append(string.Join("<span style='background-color:Yellow;font-weight:bold'>" + Encode(keys.Trim()) + "</span>", s.Split(new[] { keys.Trim() }, StringSplitOptions.None).Select(Encode)) + "\n");
                 }
 
             }
-            ViewBag.StringLines = "<h2>" + fileName + "</h2><pre><code>" + strOut.ToString().Replace("\n", "<br />") + "</code></pre>";
+            ViewBag.StringLines = "<h2>" + Encode(fileName) + "</h2><pre><code>" + strOut.ToString().Replace("\n", "<br />") + "</code></pre>";
 
             if (partial == "partial")
                 return PartialView();
@@ -81,7 +82,7 @@ using System.Text.RegularExpressions;
         {
             ViewBag.Path = path;
             path = rootPath + path;
-            keys = keys.Replace("and", "");
+            keys = Encode(keys.Replace("and", ""));
             keys = Regex.Replace(keys, @"\s+", " ");
 
             Dictionary<string, string> keyColors = new Dictionary<string, string>();
@@ -106,14 +107,14 @@ using System.Text.RegularExpressions;
 
             }
 
-            string[] theLines = System.IO.File.ReadAllLines(path);
+            string[] theLines = System.IO.File.ReadAllLines(InRoot(path));
             
             StringBuilder strOut = new StringBuilder();
             string line;
             foreach (string s in theLines)
             {
 
-                line = s;
+                line = Encode(s);
                 foreach (string key in arrKeys)
                 {
                     string primKey = key.Replace("_", " ");
@@ -165,6 +166,22 @@ using System.Text.RegularExpressions;
                 retData.Add(newS.Replace("'", "\"")); //Fix quote
             }
             return retData;
+        }
+
+        // A posted folder or file must lie under the web root, where DataIO looks; where paths have no drives (Mono), a "C:" is refused, as MONO_IOMAP would drop it
+        private static string InRoot(string path)
+        {
+            string root = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
+            string full = Path.GetFullPath(Path.Combine(root, path.Replace('\\', Path.DirectorySeparatorChar)));
+            if (!full.StartsWith(root, StringComparison.Ordinal) || (Path.VolumeSeparatorChar != ':' && path.Contains(":")))
+                throw new UnauthorizedAccessException(path + " is outside the web root");
+            return full;
+        }
+
+        // A file's text as HTML text: its markup is shown, not run; quotes stay for the colorizers
+        private static string Encode(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
         #endregion
@@ -238,7 +255,7 @@ private Dictionary<string,string> SearchLinesInFilePath(string dir, string patte
         //Need to make sure the strings have quotes and such before doing styling
 
         foreach (var pStr in lstData)
-            sbStr.Append(pStr.ToQouteColorizer("color:#0066FF") + "\r\n");
+            sbStr.Append(Encode(pStr).ToQouteColorizer("color:#0066FF") + "\r\n");
 
         res[file] =
             sbStr.ToString().ColorizeCommentsWith(new string[] { "//", "!", "##" }, "color:Green")

@@ -34,6 +34,7 @@ namespace BelriTra.Tests.Core
             Assert.True(ip.IsEUI64);
             Assert.Equal("EUI-64 address", ip.Type2);
             Assert.Equal("00-11-22-33-44-55", ip.MAC);
+            Assert.Equal("aa-bb-cc-dd-ee-ff", IPv6Address.Get("fe80::a8bb:ccff:fedd:eeff").MAC);
         }
 
         [Theory]
@@ -65,6 +66,16 @@ namespace BelriTra.Tests.Core
 
             Assert.Equal("Terodo Tunneling address", ip.Type1);
             Assert.Contains("Teredo Server IPv4:<span class='bold fcPink01 '>65.54.227.120", ip.IPV4Address);
+            Assert.Contains("Flags:<span class='bold fcPink01'>8000 </span> Obfuscated UDP Port:<span class='bold fcPink01'>63bf </span> Client IPv4:<span class='bold fcPink01'>192.0.2.45</span>", ip.IPV4Address);
+        }
+
+        [Fact]
+        public void UniqueLocalIsTheWholeFc00Range()
+        {
+            var ip = IPv6Address.Get("fd12:3456:789a:1::1");
+
+            Assert.Equal("Unique Local Address (ULA)", ip.Type1);
+            Assert.Equal("fc00", ip.TypeCode);
         }
 
         [Fact]

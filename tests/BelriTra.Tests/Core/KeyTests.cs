@@ -46,6 +46,8 @@ namespace BelriTra.Tests.Core
             Assert.Equal(3, all.Count);
             Assert.Equal(new[] { "Port Number", "var 2" }, unique.Select(p => p.UniqueKey));
             Assert.Equal("{\"Port Number\":\"(+1)\"}", all.First(p => p.UserKeyValue.Contains("+1")).CalculatedUserKeyValue);
+            Assert.Equal(new[] { "[{Host}]", "[{Mask}]" }, "[{Host}][{Mask}] end".KeyParserToJSONString().Select(p => p.Key));
+            Assert.Equal("{\"id\":\"7\"}", "[{id:7}]".JSONizeKeyVal());
         }
 
         [Fact]
@@ -61,6 +63,10 @@ namespace BelriTra.Tests.Core
             Assert.Equal("12345", literal.InputValue);
             Assert.True(lines.IsTextArea);
             Assert.Equal("<span style=\"font-weight:bold;color:Blue\">user ann role Admin\nuser bob role Guest\n</span>", lines.CalculatedValue);
+            lines.InputValue = "Cy,";
+            Assert.Equal("<span style=\"font-weight:bold;color:Blue\">user cy role \n</span>", lines.CalculatedValue);
+            Assert.Equal("<span style=\"font-weight:bold;color:Blue\">to &lt;core-2&gt;</span>",
+                new KeyDataModel { CalculatedUserKeyValue = "{\"Description\":\"\"}", InputValue = "to <core-2>" }.CalculatedValue);
         }
 
         [Fact]

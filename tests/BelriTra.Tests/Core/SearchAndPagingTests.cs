@@ -36,6 +36,7 @@ namespace BelriTra.Tests.Core
         [InlineData(300, 1, "Previous,1,2,3,4,5,6,7,8,..,28,29,30,Next")]
         [InlineData(300, 12, "Previous,1,2,3,4,5,..,11,12,13,..,28,29,30,Next")]
         [InlineData(300, 29, "Previous,1,2,3,4,5,..,25,26,27,28,29,30,Next")]
+        [InlineData(110, 8, "Previous,1,2,3,4,5,..,6,7,8,9,10,11,Next")]
         public void ListViewPager(int rows, int page, string expected)
         {
             Assert.Equal(expected, string.Join(",", Html.ListViewPager(rows, page, 10, true)));
@@ -51,6 +52,20 @@ namespace BelriTra.Tests.Core
             Assert.True(paged.IsPreviousPage);
             Assert.Equal(2, paged.PreviousPage);
             Assert.Equal(3, paged.NextPage);
+            Assert.False(paged.IsNextPage);
+            string pager = PagerHelper.Pager(null, true, 30, 10, 2, "/p/{0}", "grid").ToString();
+            Assert.Contains("href='/p/2'>Previous", pager);
+            Assert.Contains("href='/p/3'>Next", pager);
+        }
+
+        [Fact]
+        public void TimePickerOffersMinutesAndSecondsByNumber()
+        {
+            string picker = TimePickerDropDownsHelper.DatePickerDropDowns(null, sMin: "7").ToString();
+
+            Assert.Contains("<option value='7' selected=\"selected\">7</option>", picker);
+            Assert.Contains("<option value='59'>59</option>", picker);
+            Assert.DoesNotContain("value='60'", picker);
         }
 
         [Fact]

@@ -21,6 +21,8 @@ namespace BelriTra.Tests.Core
             Assert.Equal("3", "error >3".GetKeyVal(">"));
             Assert.Equal("New York", "city=\"New York\" zip=10001".GetKeyVal("=", "CITY"));
             Assert.Equal(new[] { "a", "b" }, "a, b,a,".ToListFromDelimited(',', true));
+            Assert.Equal(new[] { "a" }, "a".ToListFromDelimited(',', true));
+            Assert.Empty(" , ".ToListFromDelimited(',', true));
         }
 
         [Fact]
@@ -32,6 +34,8 @@ namespace BelriTra.Tests.Core
                 "a /* b */ d".ColorizeCommentsWith(new[] { "/*" }, "c"));
             Assert.Equal("<span style=\"s1\">Error</span> in <span style=\"s2\">disk</span>",
                 "Error in disk".ColorizeWordsWith(new[] { "error", "disk" }, new[] { "s1", "s2" }));
+            Assert.Equal("<span style=\"s1\">Error</span>, <span style=\"s1\">error</span>, <span style=\"s1\">Error</span>",
+                "Error, error, Error".ColorizeWordsWith(new[] { "error" }, new[] { "s1" }));
             Assert.Equal("say <span style=\"blue\" >\"hi\"</span> now", "say \"hi\" now".ToQouteColorizer("blue"));
         }
 

@@ -35,7 +35,7 @@ namespace BelriTra.Tests.Site
             Assert.Contains("\"NumberOfHosts\":254", network);
             Assert.Contains("\"IPV4Address_Hex\":\"::ffff:C0A8:014D\"", network);
             Assert.StartsWith("[{", subnets);
-            Assert.Equal(2, subnets.Split(new[] { "\"IPV4Address_Net\"" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(4, subnets.Split(new[] { "\"IPV4Address_Net\"" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace BelriTra.Tests.Site
             string markup = Path.Combine(site.WebRoot, "App_Data/DataStore/Templates/Markup.txt");
             File.WriteAllText(markup, "vlan <vlan-id> name \"users\"\n");
             form = new Dictionary<string, string> { { "kw", "vlan" }, { "pattern", "Markup.txt" }, { "folder", "App_Data\\DataStore\\Templates" } };
-            Assert.Contains("</span>-id&gt; name <span style=\"color:#0066FF\" >\"users\"</span>", site.Post("/Tools/JGrep", form));
+            Assert.Contains("<span style=\"color:Green\">vlan</span> &lt;<span style=\"color:Green\">vlan</span>-id&gt; name <span style=\"color:#0066FF\" >\"users\"</span>", site.Post("/Tools/JGrep", form));
             Assert.Contains("&lt;<span style=\"background-color:Yellow; font-weight:bold\">vlan</span>-id&gt;", site.Get("/Tools/JGrep/DisplayFile?keys=vlan&path=" + WebUtility.UrlEncode(markup)));
             Assert.Contains("&lt;<span style='background-color:Yellow;font-weight:bold'>vlan</span>-id&gt;", site.Get("/Tools/JGrep/GetWordInFile?keys=vlan&path=" + WebUtility.UrlEncode(markup)));
             File.Delete(markup);

@@ -12,7 +12,7 @@ namespace BelriTra.Core.Attributes
     public  class EmailAttribute : RegularExpressionAttribute 
     {
         public EmailAttribute()
-            : base(@"^[a-z0-9_\+-]+(\.[a-z0-9_\+-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,4})$"){}
+            : base(@"^[a-zA-Z0-9_\+-]+(\.[a-zA-Z0-9_\+-]+)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*\.([a-zA-Z]{2,})$"){}
         
     }
 

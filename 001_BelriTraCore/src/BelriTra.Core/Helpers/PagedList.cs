@@ -42,7 +42,7 @@ namespace BelriTra.Core.Helpers
         {
             get
             {
-                return ((PageIndex) * PageSize <= TotalCount);
+                return ((PageIndex + 1) * PageSize < TotalCount);
             }
         }
         public int PreviousPage

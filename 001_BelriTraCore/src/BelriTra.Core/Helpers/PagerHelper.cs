@@ -115,9 +115,9 @@ namespace BelriTra.Core.Helpers
             int TotalCount = totalCount;
             int PageSize = pageSize;
             int CurrentPage = pageIndex + 1;
-            int Previous = (pageIndex > 0 ? pageIndex - 1 : 1);
+            int Previous = (pageIndex > 0 ? pageIndex : 1);
             int TotalPages = (int)System.Math.Ceiling((decimal)totalCount / pageSize);
-            int Next = (CurrentPage <= TotalPages ? CurrentPage + 1 : TotalPages);
+            int Next = (CurrentPage < TotalPages ? CurrentPage + 1 : TotalPages);
 
             if (TotalPages > 1)
             {

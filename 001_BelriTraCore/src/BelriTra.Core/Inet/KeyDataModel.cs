@@ -107,7 +107,7 @@ namespace BelriTra.Core.Inet
                         }
                     }
                 }
-                return String.IsNullOrEmpty(_CalculatedValue) ? _CalculatedValue : _spanStart + _CalculatedValue + _spanEnd;
+                return String.IsNullOrEmpty(_CalculatedValue) ? _CalculatedValue : _spanStart + HttpUtility.HtmlEncode(_CalculatedValue) + _spanEnd;
             }
         }
 
@@ -192,7 +192,7 @@ namespace BelriTra.Core.Inet
 
                             if (formatter.Contains(":u")) input4this = c.Trim().ToUpper();
                             if (formatter.Contains(":l")) input4this = c.Trim().ToLower();
-                            if (formatter.Contains(":c"))
+                            if (formatter.Contains(":c") && c.Trim().Length > 0)
                             {
                                 input4this = c
                                             .Trim()

@@ -52,7 +52,7 @@ namespace BelriTra.Core.Util
                         grps = pageNo + 1;
                         bnn = totalPages - 2;
                     }
-                    else if (pageNo > (maxPages - 2) && pageNo > (totalPages - 4))
+                    else if (pageNo >= (maxPages - 2) && pageNo > (totalPages - 4))
                     {
                         // Show last numbers
                         start = (totalPages - 5);

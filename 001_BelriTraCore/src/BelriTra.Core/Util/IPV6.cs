@@ -75,7 +75,7 @@ namespace BelriTra.Core.Util
                             {
                                 this.IsEUI64 = true;
                                 this.Type2 = "EUI-64 address";
-                                string mac1 = "00";
+                                string mac1 = (Convert.ToInt32(this.Octet[4].Substring(0, 2), 16) ^ 2).ToString("x2");
                                 if (this.Octet[4].Substring(0, 2) == "00")
                                 {
                                     mac1 = "02";
@@ -521,9 +521,9 @@ namespace BelriTra.Core.Util
                 dic["note"] = "The loopback address is a unicast localhost address. If an application in a host sends packets to this address, the IPv6 stack will loop these packets back on the same virtual interface (corresponding to 127.0.0.1 in IPv4";
             }
             // Unique Local address
-            if (LongIPv6Address == "fc00:0000:0000:0000:0000:0000:0000:0007" && this.Prefix == "7")
+            if (Nibble[0] == 'f' && (Nibble[1] == 'c' || Nibble[1] == 'd'))
             {
-                dic["code"] = "128";
+                dic["code"] = "fc00";
                 dic["type"] = "Unique Local Address (ULA)";
                 dic["note"] = "Unique local addresses (ULAs) are intended for local communication. They are routable only within a set of cooperating sites (analogous to the private address ranges 10/8, 172.16/12, and 192.168/16 of IPv4).[20] The addresses include a 40-bit pseudorandom number in the routing prefix intended to minimize the risk of conflicts if sites merge or packets are misrouted into the Internet";
             }
@@ -537,7 +537,7 @@ namespace BelriTra.Core.Util
                 string iv4 = l.Substring(8, 4) + l.Substring(12, 4);
                 string civ4 = l.Substring(24, 4) + l.Substring(28, 4);
                 dic["ipv4"] = "Prefix:<span class='bold fcPink01'>2001:0000 </span>" + "Teredo Server IPv4:<span class='bold fcPink01 '>" + DataCalc.HexToIP(iv4) + " </span> Flags:" +
-                "<span class='bold fcPink01'>" + LongIPv6Address.Substring(16, 4) + " </span> Obfuscated UDP Port:<span class='bold fcPink01'>" + LongIPv6Address.Substring(20, 4) + " </span> Client IPv4:<span class='bold fcPink01'>" + DataCalc.HexToIP(civ4) + "</span>";
+                "<span class='bold fcPink01'>" + LongIPv6Address.Substring(20, 4) + " </span> Obfuscated UDP Port:<span class='bold fcPink01'>" + LongIPv6Address.Substring(25, 4) + " </span> Client IPv4:<span class='bold fcPink01'>" + DataCalc.HexToIP((~Convert.ToUInt32(civ4, 16)).ToString("x8")) + "</span>";
 
             }
             // 6to4

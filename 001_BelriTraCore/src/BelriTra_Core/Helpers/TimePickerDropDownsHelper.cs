@@ -38,12 +38,12 @@ namespace BelriTra.Core.Helpers
                 hourBuilder.AppendFormat("<option value='{0}'{1}>{0}</option>", i, (valHr.HasValue && valHr.Value == i) ? " selected=\"selected\"" : null);
 
             minBuild.AppendFormat("<option value='{0}'>{1}</option>", "0", "Minute");
-            for (int i = 1; i <= 60; i++)
-                minBuild.AppendFormat("<option value='{0}'{1}>{2}</option>", i, (valMi.HasValue && valMi.Value == i) ? " selected=\"selected\"" : null, i.ToString().ConvertMonthIntToString(true));
+            for (int i = 1; i < 60; i++)
+                minBuild.AppendFormat("<option value='{0}'{1}>{2}</option>", i, (valMi.HasValue && valMi.Value == i) ? " selected=\"selected\"" : null, i);
 
             secBuild.AppendFormat("<option value='{0}'>{1}</option>", "0", "Seconds");
-            for (int i = 1; i <= 60; i++)
-                secBuild.AppendFormat("<option value='{0}'{1}>{2}</option>", i, (valSe.HasValue && valSe.Value == i) ? " selected=\"selected\"" : null, i.ToString().ConvertMonthIntToString(true));
+            for (int i = 1; i < 60; i++)
+                secBuild.AppendFormat("<option value='{0}'{1}>{2}</option>", i, (valSe.HasValue && valSe.Value == i) ? " selected=\"selected\"" : null, i);
 
             hour.InnerHtml = hourBuilder.ToString();
             min.InnerHtml = minBuild.ToString();

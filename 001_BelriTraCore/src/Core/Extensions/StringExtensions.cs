@@ -140,7 +140,7 @@ namespace BelriTra.Core.Extensions
                 source = Regex.Replace(source.Trim(), @"\s+", " ");
 
 
-                while (source.Substring(source.Length - 1, 1) == delimiter.ToString())
+                while (source.Length > 0 && source.Substring(source.Length - 1, 1) == delimiter.ToString())
                     source = source.Substring(0, source.Length - 1).TrimEnd();
 
 
@@ -148,6 +148,8 @@ namespace BelriTra.Core.Extensions
                 {
                     arrayParsed = source.Split(delimiter);
                 }
+                else
+                    arrayParsed = new[] { source };
 
                 foreach (string item in arrayParsed)
                 {
@@ -379,7 +381,8 @@ namespace BelriTra.Core.Extensions
                     {
                         keywordNextIndex = stl.IndexOf(keyword, keywordNextIndex);
                         string source = slt.Substring(keywordNextIndex, keyword.Length);
-                        text = text.Replace(source, string.Format("<span style=\"{0}\">{1}</span>", styles[styleIndex], source));
+                        if (slt.IndexOf(source, StringComparison.Ordinal) == keywordNextIndex) // a spelling met before is wrapped already
+                            text = text.Replace(source, string.Format("<span style=\"{0}\">{1}</span>", styles[styleIndex], source));
                         keywordFirstIndex = stl.IndexOf(keyword, keywordNextIndex + source.Length);
                         keywordNextIndex = keywordNextIndex + source.Length;
                     }

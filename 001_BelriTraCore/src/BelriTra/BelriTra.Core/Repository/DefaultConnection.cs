@@ -31,11 +31,11 @@ namespace BelriTra.Core.Repository
 
             modelBuilder.Entity<Users>()
                 .HasOptional(u => u.Membership)
-                .WithRequired();
+                .WithRequired(m => m.User);
 
             modelBuilder.Entity<Memberships>()
-                .HasOptional(u => u.User)
-                .WithRequired();
+                .HasRequired(u => u.User)
+                .WithOptional(u => u.Membership);
 
         }
     }

@@ -83,10 +83,10 @@ namespace BelriTra.Core.Inet
                 var restOfStr = sourceStr;
                 var startIndex = restOfStr.IndexOf(startKey) ;
                 var endIndex = restOfStr.IndexOf(endKey) ;
-                while (startIndex > 0)
+                while (startIndex > -1)
                 {
                     var pair = new KeyValueModel();
-                    if (startIndex > 0 && endIndex > 0)
+                    if (startIndex > -1 && endIndex > 0)
                     {
                         
                         var keyValue = restOfStr.Substring(startIndex, (endIndex + 2) - startIndex);
@@ -139,7 +139,7 @@ namespace BelriTra.Core.Inet
             if (obj == null) return null;
             var jsonItem = obj;
             jsonItem = Regex.Replace(jsonItem, @"\s+", " ").TrimStart().TrimEnd();
-            if (jsonItem.Length < 3) return "\"\"";
+            if (jsonItem.Length < 1) return "\"\"";
 
             if (jsonItem.Substring(0, 1) != "\"")
                 jsonItem = "\"" + jsonItem;

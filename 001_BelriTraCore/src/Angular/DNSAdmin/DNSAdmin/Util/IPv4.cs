@@ -109,7 +109,7 @@ namespace BelriTra.Core.Util
         {
             get
             {
-                return IPV4Dec_Net + NumberOfHosts + 2L;
+                return IPV4Dec_Net + NumberOfHosts;
             }
         }
 
@@ -269,7 +269,7 @@ namespace BelriTra.Core.Util
             };
             long size = 1L << (32 - list.IPV4Subnet_Bits);
             var subnets = new List<IPV4SubnetModel>();
-            for (int i = 1; i <= list.IPV4Subnet_HostSize; i++)
+            for (int i = 0; i < (int)(1L << (list.IPV4Subnet_Bits - list.IPV4Mask_Bits)); i++)
             {
                 subnets.Add(GetIPNetwork(DecToIP(network.IPV4Dec_Net + i * size), subnetMask));
             }

@@ -76,10 +76,6 @@ namespace BelriTra.Core.Util
                                 this.IsEUI64 = true;
                                 this.Type2 = "EUI-64 address";
                                 string mac1 = (Convert.ToInt32(this.Octet[4].Substring(0, 2), 16) ^ 2).ToString("x2");
-                                if (this.Octet[4].Substring(0, 2) == "00")
-                                {
-                                    mac1 = "02";
-                                }
                                 string mac = String.Format("{0}-{1}{2}-{3}{4}-{5}{6}-{7}{8}-{9}{10}", mac1, this.Nibble[18], this.Nibble[19], this.Nibble[20],
                                     this.Nibble[21], this.Nibble[26], this.Nibble[27], this.Nibble[28], this.Nibble[29], this.Nibble[30], this.Nibble[31]);
                                 this.MAC = mac;

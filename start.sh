@@ -4,7 +4,7 @@
 #   ./start.sh stop       stops the site started with the same PORT
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
-webroot=$here/002_BelriTraWeb/src/BelriTra.Web
+webroot=$here/BelriTra.Web
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
 run=${RUN_DIR:-/tmp/belritra-$PORT}
@@ -20,7 +20,7 @@ if [ "${1:-}" = stop ]; then
     exit 0
 fi
 
-[ -f "$webroot/bin/BelriTra.Web.dll" ] || dotnet build "$here/002_BelriTraWeb/BelriTra.Web.csproj"
+[ -f "$webroot/bin/BelriTra.Web.dll" ] || dotnet build "$webroot/BelriTra.Web.csproj"
 
 mkdir -p "$run"
 chmod 755 "$run"

@@ -26,7 +26,7 @@ namespace BelriTra.Tests.Site
             while (!File.Exists(Path.Combine(dir, "start.sh")))
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
-            WebRoot = Path.Combine(Root, "002_BelriTraWeb/src/BelriTra.Web");
+            WebRoot = Path.Combine(Root, "BelriTra.Web");
             foreach (string database in Directory.GetFiles(Path.Combine(WebRoot, "App_Data"), "*.sqlite"))
                 File.Delete(database);
 

@@ -1,4 +1,4 @@
-// Stand-in for the database server (see SqliteProviderServices.cs): SQLite SQL for the command trees the jobs make.
+// Stand-in for the database server (see SqliteProviderServices.cs): SQLite SQL for the command trees the site makes.
 // Scan, filter, project, sort, skip, limit, group-by with count, comparisons, and/or/not, is-null, property,
 // parameter, constant (as a parameter), insert, update, delete; anything else throws NotSupportedException.
 using System;

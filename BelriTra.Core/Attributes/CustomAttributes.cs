@@ -1,6 +1,7 @@
 using System.Web.Mvc;
 using System.ComponentModel.DataAnnotations;
 using System;
+using System.Text.RegularExpressions;
 
 namespace BelriTra.Core.Attributes
 {
@@ -33,7 +34,7 @@ namespace BelriTra.Core.Attributes
             {
                 return true;
             }
-            if (value.ToString().Contains("sex"))
+            if (Regex.IsMatch(value.ToString(), @"\bsex\b", RegexOptions.IgnoreCase))
             {
                 return false;
             }

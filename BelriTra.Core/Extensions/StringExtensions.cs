@@ -19,6 +19,21 @@ namespace BelriTra.Core.Extensions
             return DataCalc.Base64Encode((long)obj);
         }
 
+        private static readonly object tickLock = new object();
+        private static long lastTicks;
+
+        /// <summary>
+        /// The date's ticks, or one more than the last ones given where they would repeat them: an id of its own
+        /// </summary>
+        public static long TickBased(this DateTime date)
+        {
+            lock (tickLock)
+            {
+                lastTicks = Math.Max(lastTicks + 1, date.Ticks);
+                return lastTicks;
+            }
+        }
+
 
         public static string ToSlug(this object obj)
         {
@@ -245,7 +260,7 @@ namespace BelriTra.Core.Extensions
 
             source = source.Trim() + " ";
 
-            string keyTemp = key.ToLower();
+            string keyTemp = key?.ToLower();
             string sourceTemp = source.ToLower();
 
             if (!string.IsNullOrEmpty(key))
@@ -421,7 +436,7 @@ namespace BelriTra.Core.Extensions
             string res = string.Empty;
             StringBuilder resultString = new StringBuilder();
 
-            srcString = (string)obj;
+            srcString = ((string)obj).Replace("\r\n", "\n").Replace("\n", "\r\n");
 
             string[] srcStringLines = srcString.Split('\n');
 

@@ -30,8 +30,8 @@ namespace BelriTra.Core.Filters
             if (visits == null)
             {
                 visits = new int[1];
-                ctx.Cache.Add(key, visits, null, DateTime.Now.AddSeconds(ReVisitSeconds),
-                    Cache.NoSlidingExpiration, CacheItemPriority.Normal, null);
+                visits = (int[])ctx.Cache.Add(key, visits, null, DateTime.Now.AddSeconds(ReVisitSeconds),
+                    Cache.NoSlidingExpiration, CacheItemPriority.Normal, null) ?? visits;
             }
 
             lock (visits)

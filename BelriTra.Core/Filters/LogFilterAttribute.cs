@@ -9,7 +9,7 @@ namespace BelriTra.Core.Filters
 {
     public class LogFilterAttribute : ActionFilterAttribute, IActionFilter
     {
-        string logPath = AppDomain.CurrentDomain.BaseDirectory +
+        string logPath => AppDomain.CurrentDomain.BaseDirectory +
         String.Format(@"App_Data\DataStore\Logging\{0}\", DateTime.Now.Year);
 
         void IActionFilter.OnActionExecuted(ActionExecutedContext filterContext)

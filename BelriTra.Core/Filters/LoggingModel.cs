@@ -72,7 +72,7 @@ namespace BelriTra.Core.Filters
             browserModel.VBScript = b.VBScript;
             browserModel.Version = b.Version;
             browserModel.Win32 = b.Win32;
-            this.LoggingId = DateTime.Now.Ticks.ToBase64();
+            this.LoggingId = DateTime.Now.TickBased().ToBase64();
 
             this.Browser = browserModel;
             
@@ -326,7 +326,7 @@ namespace BelriTra.Core.Filters
             browserModel.VBScript = b.VBScript;
             browserModel.Version = b.Version;
             browserModel.Win32 = b.Win32;
-            this.ErrorId = DateTime.Now.Ticks.ToBase64();
+            this.ErrorId = DateTime.Now.TickBased().ToBase64();
 
             this.Browser = browserModel;
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using BelriTra.Core.Helpers;
@@ -7,7 +9,7 @@ namespace BelriTra.Core.Filters
 {
     public class NewHandleErrorAttribute : HandleErrorAttribute
     {
-        string logPath = AppDomain.CurrentDomain.BaseDirectory +
+        string logPath => AppDomain.CurrentDomain.BaseDirectory +
         String.Format(@"App_Data\DataStore\Logging\{0}\", DateTime.Now.Year);
 
         public override void OnException(ExceptionContext ctx)
@@ -29,9 +31,10 @@ namespace BelriTra.Core.Filters
                 {
                     exModel.InnerException = ctx.Exception.InnerException.Message;
                 }
+                exModel.Error = ctx.Exception.Message;
                 exModel.Source = ctx.Exception.Source;
                 exModel.StackTrace = ctx.Exception.StackTrace;
-                exModel.Data = ctx.Exception.Data.ToString();
+                exModel.Data = string.Join(", ", ctx.Exception.Data.Cast<DictionaryEntry>().Select(p => p.Key + "=" + p.Value));
 
                 JsonFileHelper.AppendToJsonStringFile(path, exModel);
 

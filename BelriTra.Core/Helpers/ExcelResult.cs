@@ -17,7 +17,7 @@ namespace BelriTra.Core.Helpers
             context.HttpContext.Response.Buffer = true;
             context.HttpContext.Response.Clear();
             context.HttpContext.Response.AddHeader("content-disposition",
-                                                   "attachment; filename=" + FileName);
+                                                   "attachment; filename=\"" + FileName + "\"");
             context.HttpContext.Response.ContentType = "application/excel";
             context.HttpContext.Response.Write(XMLStream);
 

@@ -42,14 +42,14 @@ namespace BelriTra.Core.Helpers
             if (!string.IsNullOrEmpty(css))
             {
                 select.Attributes.Add("class", css);
-                if (!string.IsNullOrEmpty(dataUrl))
-                {
-                    select.Attributes.Add("data-destUrl", dataUrl);
-                }
-                if (!string.IsNullOrEmpty(dataDest))
-                {
-                    select.Attributes.Add("data-destElement", dataDest);
-                }
+            }
+            if (!string.IsNullOrEmpty(dataUrl))
+            {
+                select.Attributes.Add("data-destUrl", dataUrl);
+            }
+            if (!string.IsNullOrEmpty(dataDest))
+            {
+                select.Attributes.Add("data-destElement", dataDest);
             }
             foreach (var item in countries)
             {

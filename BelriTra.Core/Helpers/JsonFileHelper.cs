@@ -137,9 +137,9 @@ namespace BelriTra.Core.Helpers
       {
         json = File.ReadAllText(fileFullPath);
 
-        if (json.Substring(json.Length - 2, 2) != "}]")
+        if (!json.EndsWith("}]"))
         {
-          if (json.Substring(0, 1) != "[")
+          if (!json.StartsWith("["))
           {
             json = "[" + json + "]";
           }

@@ -20,7 +20,7 @@ namespace BelriTra.Core.Inet
 
                 var restOfStr = sourceStr;
                 var startIndex = restOfStr.IndexOf(startKey);
-                var endIndex = restOfStr.IndexOf(endKey);
+                var endIndex = restOfStr.IndexOf(endKey, startIndex + 1);
                 while (startIndex > -1)
                 {
                     if (startIndex > -1 && endIndex > 0)
@@ -29,7 +29,7 @@ namespace BelriTra.Core.Inet
                         list.Add(keyValue);
                         restOfStr = restOfStr.Substring(endIndex + startKey.Length, restOfStr.Length - (endIndex + startKey.Length));
                         startIndex = restOfStr.IndexOf(startKey);
-                        endIndex = restOfStr.IndexOf(endKey);
+                        endIndex = restOfStr.IndexOf(endKey, startIndex + 1);
                     }
                     else
                     {
@@ -82,7 +82,7 @@ namespace BelriTra.Core.Inet
 
                 var restOfStr = sourceStr;
                 var startIndex = restOfStr.IndexOf(startKey) ;
-                var endIndex = restOfStr.IndexOf(endKey) ;
+                var endIndex = restOfStr.IndexOf(endKey, startIndex + 1) ;
                 while (startIndex > -1)
                 {
                     var pair = new KeyValueModel();
@@ -97,7 +97,7 @@ namespace BelriTra.Core.Inet
                         list.Add(pair);
                         restOfStr = restOfStr.Substring(endIndex+2, restOfStr.Length - (endIndex+2));
                         startIndex = restOfStr.IndexOf(startKey);
-                        endIndex = restOfStr.IndexOf(endKey);
+                        endIndex = restOfStr.IndexOf(endKey, startIndex + 1);
                     }
                     else
                     {
@@ -119,7 +119,7 @@ namespace BelriTra.Core.Inet
             String desiredKeyVal = keyVal.Substring(2,keyVal.Length-4).Trim();
             
             
-            List<string> list =KeyParser(desiredKeyVal,"{","}");
+            List<string> list =KeyParser(desiredKeyVal,"{","}") ?? new List<string>();
             foreach (var p in list)
             {
                 desiredKeyVal = desiredKeyVal.Replace(p, p.Replace(":", "_;_"));

@@ -1,3 +1,4 @@
+using System;
 using BelriTra.Core.Account;
 using BelriTra.Core.Screen;
 
@@ -14,7 +15,7 @@ namespace BelriTra.Core.Repository
         }
     }
 
-    public class UnitOfWorkAccount
+    public class UnitOfWorkAccount : IDisposable
     {
         private MembershipDb context = new MembershipDb();
         private GenericAccountRepository<Members> _memberRepository;
@@ -22,6 +23,11 @@ namespace BelriTra.Core.Repository
         public GenericAccountRepository<Members> MemberRepository
         {
             get { return _memberRepository ?? (_memberRepository = new GenericAccountRepository<Members>(context)); }
+        }
+
+        public void Dispose()
+        {
+            context.Dispose();
         }
     }
 }

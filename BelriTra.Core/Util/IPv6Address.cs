@@ -46,7 +46,7 @@ namespace BelriTra.Core.Util
                     this.LongAddress = GetLongAddress(dic["hex"]);
                     this.ShortAddress = GetShortAddress(this.LongAddress);
                     this.Octet = this.LongAddress.ToLower().Split(':');
-                    if (this.Octet.Count() == 8)
+                    if (this.Octet.Count() == 8 && !this.LongAddress.Contains("."))
                     {
                         this.Prefix = dic["prefix"];
                         this.IPV4Address = dic["ipv4"];
@@ -252,6 +252,7 @@ namespace BelriTra.Core.Util
             string[] octet = IPv6LongAddress.Split(':');
             int codSetCount = octet.Where(p => p == "0000").Count();
             string pat = string.Empty;
+            bool compressed = false;
 
             if (codSetCount == 8) return "::";
 
@@ -261,15 +262,16 @@ namespace BelriTra.Core.Util
                 if (str.Contains(pat))
                 {
                     str = str.Replace(pat, ":");
+                    compressed = true;
                 }
             }
 
-            if (str.Contains("0000:0000:0000:"))
+            if (!compressed && str.Contains("0000:0000:0000:"))
             {
                 Regex r1 = new Regex("0000:0000:0000:");
                 str = r1.Replace(str, ":", 1);
             }
-            else if (str.Contains("0000:0000:"))
+            else if (!compressed && str.Contains("0000:0000:"))
             {
                 Regex r1 = new Regex("0000:0000:");
                 str = r1.Replace(str, ":", 1);
@@ -312,8 +314,8 @@ namespace BelriTra.Core.Util
             //  mixed hexadecimal and dotted decimal notation string processing
             if (IPv6Address.Contains("."))
             {
-                ipv4 = iring.Substring(iring.LastIndexOf(":") + 1, iring.Length - (iring.LastIndexOf(":") + 1));
-                hexIp = iring.Substring(0, iring.LastIndexOf(":") + 1) + IPv4ToIPv6Format(ipv4);
+                ipv4 = hexIp.Substring(hexIp.LastIndexOf(":") + 1, hexIp.Length - (hexIp.LastIndexOf(":") + 1));
+                hexIp = hexIp.Substring(0, hexIp.LastIndexOf(":") + 1) + (IPv4ToIPv6Format(ipv4) ?? ipv4);
             }
             dic["hex"] = hexIp;
             dic["ipv4"] = ipv4;

@@ -34,7 +34,7 @@ namespace BelriTra.Core.Helpers.FileIO
         {
             string imgPath = HttpContext.Current.Server.MapPath(imageUrl);
             //Open the image
-            Image image = Image.FromFile(imgPath);
+            using (Image image = Image.FromFile(imgPath))
             //Convert it in to memorystream to get raw bytes
             using (MemoryStream m = new MemoryStream())
             {

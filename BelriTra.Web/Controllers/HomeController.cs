@@ -88,5 +88,11 @@ namespace BelriTra.Web.Controllers
         {
             return PartialView();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            unit.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace BelriTra.Tests.Site
             string mop = site.Post("/Inet/MopExpert/CreateMOP", fields);
 
             Assert.Contains("the quick brown <span style=\"font-weight:bold;color:Blue\">10</span> fox  <span style=\"font-weight:bold;color:Blue\">11</span> <span style=\"font-weight:bold;color:Blue\">12</span>  <span style=\"font-weight:bold;color:Blue\">8</span>", mop);
-            Assert.Contains("<span style=\"color:Green; font-weight:bold\">// this is a comment </span>", mop);
+            Assert.Contains("<br /><span style=\"color:Green; font-weight:bold\">// this is a comment <br /></span>", mop);
         }
 
         [Fact]
@@ -55,7 +55,7 @@ namespace BelriTra.Tests.Site
         {
             Assert.Contains("name=\"BarcodeText\"", site.Get("/Exp/CSharp/BarCode"));
             string page = site.Post("/Exp/CSharp/BarCode", new Dictionary<string, string> { { "BarcodeText", "AB12" }, { "ShowBarcodeText", "true" }, { "BarcodeThickness", "2" } });
-            Assert.Contains("<img src=\"/Exp/csharp/Display/AB12?ShowText=true&amp;Thickness=2\"", page);
+            Assert.Contains("<img src=\"/Exp/csharp/Display?id=AB12&amp;ShowText=true&amp;Thickness=2\"", page);
 
             var thin = site.Client.GetAsync("/Exp/csharp/Display/AB12?ShowText=false&Thickness=1").Result;
             byte[] thick = site.Client.GetByteArrayAsync("/Exp/csharp/Display/AB12?ShowText=true&Thickness=2").Result;
@@ -71,7 +71,7 @@ namespace BelriTra.Tests.Site
         {
             site.Get("/Exp/CSharp");
             Assert.Contains("<span id=\"mins\">0</span> minutes", site.Get("/Exp/CSharp/Countdown"));
-            Assert.Equal("ABCDEFG<br />", site.Get("/Exp/CSharp/InsertChar"));
+            Assert.Equal("A<br />B<br />C<br />D<br />E<br />F<br />G<br />", site.Get("/Exp/CSharp/InsertChar"));
             string zones = site.Get("/Exp/CSharp/TimeZoneList");
             Assert.Contains("America/New_York", zones);
             Assert.Contains("offset= -05:00:00", zones);

@@ -33,7 +33,7 @@ namespace BelriTra.Web.Areas.Exp.Controllers
         public ActionResult BarCode(BarcodeModel model)
         {
             string showBarCodeText = model.ShowBarcodeText ? "true" : "false";
-            model.BarcodeImageUrl = String.Format("/Exp/csharp/Display/{0}?ShowText={1}&Thickness={2}", model.BarcodeText, showBarCodeText, model.BarcodeThickness);
+            model.BarcodeImageUrl = String.Format("/Exp/csharp/Display?id={0}&ShowText={1}&Thickness={2}", HttpUtility.UrlEncode(model.BarcodeText), showBarCodeText, model.BarcodeThickness);
             return View(model);
         }
 
@@ -69,7 +69,7 @@ namespace BelriTra.Web.Areas.Exp.Controllers
         public string InsertChar()
         {
             string msg = "ABCDEFG";
-            msg = string.Join("<br />", msg) + "<br />";
+            msg = string.Join("<br />", msg.ToCharArray()) + "<br />";
             return msg;
         }
 

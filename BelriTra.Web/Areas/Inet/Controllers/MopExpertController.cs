@@ -85,7 +85,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
 				title = "MOP";
 			}
 
-			var fileName = title.ToSlug() + String.Format("_{0:yyyyMMddmmss}_mop", DateTime.Now) + ".htm";
+			var fileName = title.ToSlug() + String.Format("_{0:yyyyMMddHHmmss}_mop", DateTime.Now) + ".htm";
 
 			try
 			{

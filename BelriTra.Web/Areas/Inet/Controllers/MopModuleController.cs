@@ -228,7 +228,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
                     var mopInputData = new MopInputData();
                     mopInputData.MopInputDataId = Guid.NewGuid();
                     mopInputData.DateCreated = DateTime.Now;
-                    mopInputData.Title = saveTitle + string.Format("_{0:yyyyMMddmmss}", DateTime.Now);
+                    mopInputData.Title = saveTitle + string.Format("_{0:yyyyMMddHHmmss}", DateTime.Now);
                     
                     var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                     mopInputData.Data = serializer.Serialize(param); ;
@@ -281,7 +281,7 @@ namespace BelriTra.Web.Areas.Inet.Controllers
             {
                 title = "MOP";
             }
-            var fileName = title.ToSlug() + string.Format("_{0:yyyyMMddmmss}_mop", DateTime.Now) + ".htm";
+            var fileName = title.ToSlug() + string.Format("_{0:yyyyMMddHHmmss}_mop", DateTime.Now) + ".htm";
 
             try
             {

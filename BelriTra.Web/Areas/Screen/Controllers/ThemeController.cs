@@ -54,7 +54,7 @@ namespace BelriTra.Web.Areas.Screen.Controllers
                 { }
             }
 
-            return Content(css.ToString(), "text/css");
+            return Content(css, "text/css");
         }
     }
 }

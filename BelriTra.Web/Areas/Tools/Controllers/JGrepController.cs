@@ -212,7 +212,7 @@ private Dictionary<string,string> SearchLinesInFilePath(string dir, string patte
 
     if (kw.Contains(">"))
     {
-        int val = BelriTra.Core.Extensions.StringExtensions.IsNumeric(kw.GetKeyVal(">")) ? Convert.ToInt16(kw.GetKeyVal(">")) : 0;
+        int val = BelriTra.Core.Extensions.StringExtensions.IsNumeric(kw.GetKeyVal(">")) ? Convert.ToInt32(kw.GetKeyVal(">")) : 0;
         filter = val;
         
     }
